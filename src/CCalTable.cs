@@ -52,6 +52,12 @@ namespace Agilent.N5530S {
 			set { _referenceCalFactor = value; }
 		}
 
+		public CCalTable() {
+		}
+
+		public CCalTable(IDictionary d) : base(d) {
+		}
+
 		/// <summary>
 		/// Parses a string that contains the frequencies of the cal factors (ex. "59e6, 5000000000, 13e9, 18e9")
 		/// and a string that contains the cal factors (ex. 96.34, 97.5, 98.3, 98.9)

@@ -1,0 +1,70 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using Agilent.N5530S;
+using Xunit;
+
+public class SetupTests {
+	[Fact]
+	public void AverageTextReadsBack() {
+		TypeConverter c = TypeDescriptor.GetConverter(typeof(CAverage));
+		CAverage avg = new CAverage();
+		avg.Style = AvgStyle.Exponential;
+		avg.Count = 12;
+		string text = c.ConvertToString(avg);
+		Assert.Equal("Style: Exponential, Count: 12", text);
+		CAverage back = (CAverage)c.ConvertFromString(text);
+		Assert.Equal(AvgStyle.Exponential, back.Style);
+		Assert.Equal(12, back.Count);
+		Assert.Throws<ArgumentException>(() => c.ConvertFromString("Style: Sometimes, Count: 3"));
+	}
+
+	[Theory]
+	[InlineData(typeof(HPFilterType), "<20 Hz|50 Hz|300 Hz")]
+	[InlineData(typeof(LPFilterType), "3 kHz|15 kHz|>20 kHz|>200 kHz")]
+	[InlineData(typeof(DeemphasisType), "Off|25us|50us|75us|750us")]
+	[InlineData(typeof(DetectorType), "Peak+|Peak-|Peak+- /2|RMS")]
+	public void LabelConvertersMapEnumsByIndex(Type type, string labels) {
+		TypeConverter c = TypeDescriptor.GetConverter(type);
+		string[] expected = labels.Split('|');
+		Assert.Equal(expected, c.GetStandardValues().Cast<string>());
+		for (int i = 0; i < expected.Length; i++) {
+			Assert.Equal(expected[i], c.ConvertToString(Enum.ToObject(type, i)));
+			Assert.Equal(Enum.ToObject(type, i), c.ConvertFromString(expected[i]));
+		}
+		Assert.Equal(expected[expected.Length - 1], c.ConvertToString(c.ConvertFromString("no such label")));
+	}
+
+	[Fact]
+	public void SetupsResetToDefaultsAndCloneIndependently() {
+		CDirectFreqSetup freq = new CDirectFreqSetup();
+		CDirectFreqSetup freqClone = (CDirectFreqSetup)freq.Clone();
+		freqClone.Average.Count = 3;
+		Assert.Equal(25, freq.Average.Count);
+		freq.Time = 2; freq.Auto = OnOff.Off; freq.Rbw = 10; freq.Average.Style = AvgStyle.Normal;
+		freq.Default();
+		Assert.Equal((0.1, OnOff.On, 1000.0, AvgStyle.Off), (freq.Time, freq.Auto, freq.Rbw, freq.Average.Style));
+
+		CRFLevelSetup level = new CRFLevelSetup();
+		level.Rbw = 10; level.Averages = 3; level.Accuracy = AccuracyMode.Manual; level.RangeHold = true;
+		CRFLevelSetup levelClone = (CRFLevelSetup)level.Clone();
+		level.Default();
+		Assert.Equal((75.0, 25, AccuracyMode.Low, false), (level.Rbw, level.Averages, level.Accuracy, level.RangeHold));
+		Assert.Equal(AccuracyMode.Manual, levelClone.Accuracy);
+
+		CRFPowerSetup power = new CRFPowerSetup();
+		power.Auto = OnOff.Off; power.Count = 9;
+		power.Default();
+		Assert.Equal((OnOff.On, 4), (power.Auto, power.Count));
+	}
+
+	[Fact]
+	public void ResultTextListsNameValueAndUnit() {
+		CGenericResult r = new CGenericResult();
+		r.Name = "RF Power";
+		r.Result = -12;
+		r.Unit = "dBm";
+		r.DerivedResult = 5;
+		Assert.Equal("Measure Results\r\nRF Power = -12 dBm\r\n", r.ToString());
+	}
+}
