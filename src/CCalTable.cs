@@ -103,9 +103,6 @@ namespace Agilent.N5530S {
 			IEnumerator keys = Keys.GetEnumerator();
 			IEnumerator values = Values.GetEnumerator();
 		
-			// This first MoveNext advances only the key enumerator. Keys therefore run one entry
-			// ahead of values, and the first frequency is never written.
-			keys.MoveNext();
 			if (keys.MoveNext() && values.MoveNext()) {
 				s[0].Append((double)keys.Current);
 				s[1].Append((double)values.Current);

@@ -55,6 +55,16 @@ public class CalTableTests {
 	}
 
 	[Fact]
+	public void ToStringsReadsBackThroughParse() {
+		CCalTable t = Parsed();
+		string[] s = t.ToStrings();
+		CCalTable back = new CCalTable();
+		back.Parse(s[0], s[1]);
+		Assert.Equal(t.GetCalibrationFactors(), back.GetCalibrationFactors());
+		Assert.Equal(97, back.ReferenceCalFactor);
+	}
+
+	[Fact]
 	public void CalFileWrittenLoadsBack() {
 		CCalTable t = Parsed();
 		t.Model = "M1";
