@@ -68,12 +68,12 @@ namespace Agilent.N5530S
 		{
 			if( value is string )
 			{
-				string str = ( string )value;
+				string str = ( ( string )value ).Trim();
 				bool match = false;
 				int k;
 				for( k = 0;k < _standardValues.Length;k++ )
 				{
-					// Exact, case-sensitive comparison against the labels.
+					// Exact, case-sensitive comparison against the labels, ignoring surrounding spaces.
 					if( str.CompareTo( _standardValues[k] ) == 0 )
 					{
 						match = true;
@@ -117,7 +117,7 @@ namespace Agilent.N5530S
 		{
 			if( value is string )
 			{
-				string str = ( string )value;
+				string str = ( ( string )value ).Trim();
 				bool match = false;
 				int k;
 				for( k = 0;k < _standardValues.Length;k++ )
@@ -163,7 +163,7 @@ namespace Agilent.N5530S
 		{
 			if( value is string )
 			{
-				string str = ( string )value;
+				string str = ( ( string )value ).Trim();
 				bool match = false;
 				int k;
 				for( k = 0;k < _standardValues.Length;k++ )
@@ -209,7 +209,7 @@ namespace Agilent.N5530S
 		{
 			if( value is string )
 			{
-				string str = ( string )value;
+				string str = ( ( string )value ).Trim();
 				bool match = false;
 				int k;
 				for( k = 0;k < _standardValues.Length;k++ )

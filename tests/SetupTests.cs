@@ -58,6 +58,38 @@ public class SetupTests {
 		Assert.Equal((OnOff.On, 4), (power.Auto, power.Count));
 	}
 
+	static CDemodMeasSetup ChangedDemodSetup() {
+		CDemodMeasSetup m = new CDemodMeasSetup();
+		m.Mode = DemodMode.FM;
+		m.DetectorFilterSetup.Deemphasis = DeemphasisType.T75us;
+		m.DetectorFilterSetup.DetectorSetup.Detector = DetectorType.NPeak;
+		CDemodSetup filter = m.DetectorFilterSetup.DetectorSetup.FilterSetup;
+		filter.HighPassFilter = HPFilterType.F50Hz;
+		filter.LowPassFilter = LPFilterType.F15kHz;
+		filter.Average.Style = AvgStyle.PeakHold;
+		filter.Average.Count = 7;
+		return m;
+	}
+
+	[Fact]
+	public void DemodSetupTextReadsBack() {
+		TypeConverter c = TypeDescriptor.GetConverter(typeof(CDemodMeasSetup));
+		string text = c.ConvertToString(ChangedDemodSetup());
+		Assert.Equal("Mode: FM, Deemphasis: 75us, Detector: Peak-, HighPassFilter: 50 Hz, LowPassFilter: 15 kHz, Style: PeakHold, Count: 7", text);
+		Assert.Equal(text, c.ConvertToString(c.ConvertFromString(text)));
+	}
+
+	[Fact]
+	public void DemodSetupClonesDeepAndResetsEveryPart() {
+		TypeConverter c = TypeDescriptor.GetConverter(typeof(CDemodMeasSetup));
+		CDemodMeasSetup m = ChangedDemodSetup();
+		CDemodMeasSetup clone = (CDemodMeasSetup)m.Clone();
+		clone.DetectorFilterSetup.DetectorSetup.FilterSetup.Average.Count = 3;
+		Assert.Equal(7, m.DetectorFilterSetup.DetectorSetup.FilterSetup.Average.Count);
+		m.Default();
+		Assert.Equal(c.ConvertToString(new CDemodMeasSetup()), c.ConvertToString(m));
+	}
+
 	[Fact]
 	public void ResultTextListsNameValueAndUnit() {
 		CGenericResult r = new CGenericResult();
