@@ -169,6 +169,7 @@ namespace Agilent.N5530S
 	/// <summary>
 	/// Distortion setup: a fixed analysis frequency plus the demodulation setup it runs under.
 	/// </summary>
+	[ TypeConverter( typeof( CDemodDistSetupConverter ) ) ]
 	public class CDemodDistSetup : ICloneable
 	{
 		private CDemodMeasSetup _measSetup;

@@ -91,6 +91,18 @@ public class SetupTests {
 	}
 
 	[Fact]
+	public void DistortionSetupTextReadsBack() {
+		TypeConverter c = TypeDescriptor.GetConverter(typeof(CDemodDistSetup));
+		CDemodDistSetup d = new CDemodDistSetup();
+		d.Frequency = 1234.5;
+		d.DemodulationSetup = ChangedDemodSetup();
+		string text = c.ConvertToString(d);
+		CDemodDistSetup back = (CDemodDistSetup)c.ConvertFromString(text);
+		Assert.Equal(1234.5, back.Frequency);
+		Assert.Equal(text, c.ConvertToString(back));
+	}
+
+	[Fact]
 	public void ResultTextListsNameValueAndUnit() {
 		CGenericResult r = new CGenericResult();
 		r.Name = "RF Power";
