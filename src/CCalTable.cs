@@ -131,6 +131,8 @@ namespace Agilent.N5530S {
 			if (freq < (double)GetKey(0)) 
 				throw new ArgumentOutOfRangeException("Frequency", freq, 
 					String.Format("Out of range in the calibration table. The lowest value is {0}", GetKey(0)));
+			if (freq == (double)GetKey(0))
+				return (double)GetByIndex(0);
 			
 			double calFactorPercentage;
 			bool frStop = false;
@@ -237,6 +239,7 @@ namespace Agilent.N5530S {
 
 			if (!cal)
 				throw new ApplicationException(String.Format("The file {0} is not a calibration file.", reader.Name));
+			Clear();
 
 			// Only non-empty elements are handed to ParseElement. Unknown elements are still read
 			// so the reader stays in step.
@@ -274,10 +277,11 @@ namespace Agilent.N5530S {
 				_referenceCalFactor = double.Parse(r.ReadString());
 			else if (name.ToUpper() == "CALFACTOR")
 				ParseCalFactor(r);
+			else
+				r.ReadSubtree().Close();
 
-			// Each branch leaves the reader on the element's end tag. ReadEndElement then consumes
-			// it, so the next Read moves to the next sibling.
-			r.ReadEndElement();
+			// Each branch leaves the reader on the element's end tag, so the next Read moves to the
+			// next sibling.
 			return true;
 		}
 
@@ -319,7 +323,6 @@ namespace Agilent.N5530S {
 							cfRead = true;
 						}
 
-						r.ReadEndElement();
 						break;
 					case XmlNodeType.None:
 					case XmlNodeType.EndElement:

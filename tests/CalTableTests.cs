@@ -77,6 +77,15 @@ public class CalTableTests {
 		Assert.True(back.FileLoad(new MemoryStream(s.ToArray())));
 		Assert.Equal(t.GetCalibrationFactors(), back.GetCalibrationFactors());
 		Assert.Equal(("SN42", new DateTime(2026, 3, 4), 97.0), (back.SerialNumber, back.CalDate, back.ReferenceCalFactor));
+		Assert.True(back.FileLoad(new MemoryStream(s.ToArray())));
+		Assert.Equal(t.GetCalibrationFactors(), back.GetCalibrationFactors());
+
+		CCalTable compact = Load("<Calibration><Version>1.0</Version><Note>by hand</Note><SerialNumber>S</SerialNumber>"
+			+ "<CalFactor><Frequency>1000</Frequency><CalFactor>98</CalFactor></CalFactor>"
+			+ "<CalFactor><Frequency>2000</Frequency><CalFactor>99</CalFactor></CalFactor><ReferenceCF>97</ReferenceCF></Calibration>");
+		Assert.Equal(("S", 97.0), (compact.SerialNumber, compact.ReferenceCalFactor));
+		Assert.Equal(new[] { 1e9, 2e9 }, compact.Keys);
+		Assert.Equal(new[] { 98.0, 99.0 }, compact.Values);
 	}
 
 	[Fact]
