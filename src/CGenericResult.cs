@@ -16,10 +16,10 @@ namespace Agilent.N5530S
 			val = "";
 		}
 
-		public Pair( string val1, string val2 )
+		public Pair( string name, string value )
 		{
-			nam = val1;
-			val = val2;
+			nam = name;
+			val = value;
 		}
 
 		public string Name
