@@ -41,9 +41,9 @@ namespace Agilent.N5530S {
 				// Dates before 1900-01-01, including the default DateTime, are clamped to
 				// 1900-01-01.
 				_calDate = value;
-				DateTime notVald = new DateTime(1900,1,1);
-				if (_calDate < notVald)
-					_calDate = notVald;
+				DateTime earliestDate = new DateTime(1900,1,1);
+				if (_calDate < earliestDate)
+					_calDate = earliestDate;
 			}	
 		}
 		
