@@ -1,7 +1,5 @@
 using System;
 
-using Agilent.N5530S;
-
 namespace Agilent.N5530S {
 	//converter to prevent exceptions at design time with our custom editors
 	public class CDemodSetupConverter : System.ComponentModel.ExpandableObjectConverter{

@@ -22,7 +22,7 @@ namespace Agilent.N5530S
 
 		public override StandardValuesCollection GetStandardValues( ITypeDescriptorContext context )
 		{
-			return new StandardValuesCollection( ( ICollection )_standardValues );
+			return new StandardValuesCollection( _standardValues );
 		}
 
 		public override bool CanConvertTo( ITypeDescriptorContext context, System.Type destinationType )
