@@ -109,9 +109,8 @@ namespace Agilent.N5530S
 			if( destinationType == typeof( string ) && value is CDemodDistSetup )
 			{
 				CDemodDistSetup set = ( CDemodDistSetup ) value;
-				// Frequency is a double but is formatted through the DeemphasisType converter,
-				// whose output is a de-emphasis label, so the text may not round-trip through
-				// ConvertFrom.
+				// Frequency is a double, so the DeemphasisType converter hands it on to
+				// StringConverter, which writes the number that ConvertFrom reads back.
 				return "Frequency: " +
 					( string ) TypeDescriptor.GetConverter( typeof( DeemphasisType ) ).ConvertTo( context, culture, set.Frequency, typeof( string ) ) +
 					", " +
